@@ -53,7 +53,7 @@ public class MainMenuScene : MonoBehaviour {
 			{
 				disabled = true;
 				audio.PlayOneShot(click);
-				Exitbutton();
+				confomExit();
 			}
 			if(hit.collider.gameObject == More && !disabled)
 			{

@@ -189,12 +189,13 @@ public class TrafficCarController : MonoBehaviour {
 			// Only an impact from the object named Car0 faster than 2 counts as a catch.
 			if((colided.relativeVelocity.magnitude)>2 && cought==false){
 				cought=true;
+				thiefCought();
 			}
 		}
 	}
 
 	void thiefCought(){
-
+		GameObject.Find("Main Camera").SendMessage("GameOverMessage",1);
 	}
 
 	public void isNear(){
