@@ -111,22 +111,12 @@ public class DrivingTests
 	public void TrafficCarHoldsGasOverSpeedLimitOrBeforeObstacle()
 	{
 		Chase();
-		GameObject thief = Get("Thief");
-		GameObject rock = new GameObject("rock");
-		rock.AddComponent<Collider>();
-		rock.transform.position = thief.transform.position + thief.transform.forward * 0.55f;
-		foreach (WheelCollider wheel in Enumerable.Range(0, 4).Select(i => Get<WheelCollider>("Thief_wheel" + i)))
-			wheel.motorTorque = 0;
-		Shell.Run("frames");
+		Shell.Run("move Car0 0 0 32.05; frames; send Thief BrakesTheCAr; frames");
 		Assert.Equal(Idle, Wheels("Thief", w => w.motorTorque));
-		rock.SetActive(false);
-		Shell.Run("frames");
+		Shell.Run("move Car0 0 0 0; frames");
 		Assert.Equal(600, Get<WheelCollider>("Thief_wheel0").motorTorque);
-
-		Shell.Run("velocity Thief 0 0 20; frames");
-		Get<WheelCollider>("Thief_wheel0").motorTorque = 0;
-		Shell.Run("frames 2");
-		Assert.Equal(0, Get<WheelCollider>("Thief_wheel0").motorTorque);
+		Shell.Run("velocity Thief 0 0 20; frames; send Thief BrakesTheCAr; frames");
+		Assert.Equal(Idle, Wheels("Thief", w => w.motorTorque));
 	}
 
 	[Fact]
