@@ -72,23 +72,19 @@ public class DrivingTests
 		Assert.Equal(278 / 27f, car.steer, 4);
 
 		// The wheel's centre is at (162.5, 159.5); dragging clockwise from -11 to -69 degrees turns it by 58.
-		Chase(4, 7);
-		car = Get<CarController>("Car0");
-		Shell.Run("mouse 262.5 140; down; frames; mouse 200 60; frames 2");
-		Assert.Equal(58 / 27f, car.steer, 4);
-		Shell.Run("up; frames");
-		Assert.Equal(44 / 27f, car.steer, 4);
-		Shell.Run("frames 4");
-		Assert.Equal(0, car.steer);
-
-		Chase();
-		car = Get<CarController>("Car0");
-		Shell.Run("touch 1 262.5 140; frames; touch 1 200 60; frames; touch 1 180 60; frames");
-		Assert.Equal(58 / 27f, car.steer, 4);
-		Shell.Run("lift 1; frames");
-		Assert.Equal(44 / 27f, car.steer, 4);
-		Shell.Run("frames 4");
-		Assert.Equal(0, car.steer);
+		foreach ((int platform, string drag, string release) in new[] {
+			(7, "mouse 262.5 140; down; frames; mouse 200 60; frames 2", "up; frames"),
+			(11, "touch 1 262.5 140; frames; touch 1 200 60; frames; touch 1 180 60; frames", "lift 1; frames") })
+		{
+			Chase(4, platform);
+			car = Get<CarController>("Car0");
+			Shell.Run(drag);
+			Assert.Equal(58 / 27f, car.steer, 4);
+			Shell.Run(release);
+			Assert.Equal(44 / 27f, car.steer, 4);
+			Shell.Run("frames 4");
+			Assert.Equal(0, car.steer);
+		}
 	}
 
 	[Fact]
