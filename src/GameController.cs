@@ -38,10 +38,6 @@ public class GameController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Every start of this scene wipes all saved prefs, including score, kills and unlocked
-        // levels.
-        PlayerPrefs.DeleteAll();
-
         killsDisplay = GameObject.Find("killsText");
         scoreDiplay = GameObject.Find("ScoresText");
         isStarted = false;

@@ -84,6 +84,8 @@ public class TrafficCarController : MonoBehaviour {
 			power = 0.6f; 
 			CollidersPower();
 		}
+		else
+			BrakesTheCAr();
 		WheelRotation();
 		temp = target[waypoint];
 		

@@ -107,6 +107,9 @@ public class ChaseTests
 		Assert.Equal("1000", Get<Text>("ScoreGameOver").text);
 		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
 		Assert.True(Get("Nextbutton").activeSelf);
+		Shell.Run("send \"Main Camera\" NextButton; frames 2");
+		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
+		Assert.Equal("1000", Get<Text>("ScoresText").text);
 
 		Chase(8);
 		Shell.Run("move Car0 0 0 20; velocity Car0 0 0 5; frames 90");

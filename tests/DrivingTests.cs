@@ -104,14 +104,16 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void TrafficCarHoldsGasOverSpeedLimitOrBeforeObstacle()
+	public void TrafficCarBrakesOverSpeedLimitOrBeforeObstacle()
 	{
 		Chase();
-		Shell.Run("move Car0 0 0 32.05; frames; send Thief BrakesTheCAr; frames");
+		Shell.Run("move Car0 0 0 32.05; frames 2");
 		Assert.Equal(Idle, Wheels("Thief", w => w.motorTorque));
+		Assert.Equal(Get("Thief").rigidbody.mass * 0.5f, Get<WheelCollider>("Thief_wheel0").brakeTorque);
 		Shell.Run("move Car0 0 0 0; frames");
 		Assert.Equal(600, Get<WheelCollider>("Thief_wheel0").motorTorque);
-		Shell.Run("velocity Thief 0 0 20; frames; send Thief BrakesTheCAr; frames");
+		Assert.Equal(0, Get<WheelCollider>("Thief_wheel0").brakeTorque);
+		Shell.Run("velocity Thief 0 0 20; frames 2");
 		Assert.Equal(Idle, Wheels("Thief", w => w.motorTorque));
 	}
 
