@@ -77,8 +77,6 @@ public class Rotation : MonoBehaviour
     	{
 			Ray ray;
 			
-			int authchk = Input.touchCount;
-			
 			ray = hcamera.ScreenPointToRay (Input.mousePosition);
 			
 		
@@ -119,7 +117,7 @@ public class Rotation : MonoBehaviour
 			else
 			{
 				//For the Ios and Wp8
-				if(authchk == 0)
+				if(Input.touchCount == 0)
 					OnUp();
 		    
 				for (int i = 0; i < Input.touchCount; ++i) {
