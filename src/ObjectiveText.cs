@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class ObjectiveText : MonoBehaviour {
 	string[] objectives;
 	public Text objtext;
-	string temp;
+	string objective;
 	public GameObject help;
 	public GameObject okButton;
 	int counter;
@@ -17,7 +17,7 @@ public class ObjectiveText : MonoBehaviour {
 		"Max has robbed in The Book Shop, chase and arrest him."};
 		// Scene index minus 4 matches the offset used by level selection. Every gameplay scene
 		// needs an entry here.
-		temp=objectives[Application.loadedLevel-4];
+		objective=objectives[Application.loadedLevel-4];
 		counter = 0;
 		StartCoroutine (delaytext());
 	}
@@ -32,8 +32,8 @@ public class ObjectiveText : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		// Restarts itself once per character. Disabling the component skips straight to the
 		// disappear step.
-		if(counter < temp.Length && this.enabled) {
-			objtext.text += temp[counter];
+		if(counter < objective.Length && this.enabled) {
+			objtext.text += objective[counter];
 			counter ++;
 			StartCoroutine (delaytext());
 		}

@@ -21,7 +21,7 @@ public class Timer : MonoBehaviour {
 	GameObject TimerDispaly;
 	
 	int sec;
-	float temp;
+	float timeLeft;
 	public void reset()
 	{
 		isStarted = false;
@@ -43,7 +43,7 @@ public class Timer : MonoBehaviour {
 	
 	void Update(){
 		sec = (int)Time.timeSinceLevelLoad  ;
-		temp = GameController.TimerPerlevel[Application.loadedLevel-4] - Mathf.RoundToInt((float)seconds);
+		timeLeft = GameController.TimerPerlevel[Application.loadedLevel-4] - Mathf.RoundToInt((float)seconds);
 		// Shows raw whole seconds since load, ignoring pauses and start offsets.
 		TimerDispaly.GetComponent<UnityEngine.UI.Text>().text =sec.ToString();
 		

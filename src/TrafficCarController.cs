@@ -99,7 +99,7 @@ public class TrafficCarController : MonoBehaviour {
 		SteerTheCar ();
 		
 		//update distance
-		speed =  (startingPosition - transform.position).magnitude;
+		distanceFromStart =  (startingPosition - transform.position).magnitude;
 	}
 	
 	WheelCollider GetCollider(int n)
@@ -138,7 +138,7 @@ public class TrafficCarController : MonoBehaviour {
 	
 	// powering car
 	
-	float speed;
+	float distanceFromStart;
 	Vector3 startingPosition;
 	
 	void CollidersPower()
